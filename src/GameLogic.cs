@@ -227,7 +227,7 @@ public class GameLogic : MonoBehaviour {
         
     }
     /// <summary>
-    /// Only "LastPlayed" and "Exit" are special names; any other value is treated as a scene name.
+    /// "LastPlayed", "Exit" and "NextLevel" are special names; any other value is treated as a scene name.
     /// </summary>
     public void LoadLevel( string LevelName)
     {
@@ -262,8 +262,7 @@ public class GameLogic : MonoBehaviour {
         }
         
         
-        // Runs for every name, including the special ones, so for "NextLevel" the last request
-        // wins and that literal name gets loaded as a scene.
+        if (LevelName != "LastPlayed" && LevelName != "Exit" && LevelName != "NextLevel")
         Application.LoadLevel(LevelName);
         
 
@@ -659,9 +658,7 @@ public void SetLeftRightFreeControls(int number)
             if(FoodAmount>0)
             {
                 LifeAmount++;
-                // The counter is incremented, not decremented, here; Update later caps it at
-                // MaxFoodAmount and refills life.
-                FoodAmount++;
+                FoodAmount--;
                 for (int i = 0; i < GUIHealth.Length; i++)
                 {
                     if(GUIHealth[i].GetComponentInParent<AudioSource>()!=null && GUIHealth[i].IsActive())
@@ -685,7 +682,7 @@ public void SetLeftRightFreeControls(int number)
             if (TourchAmount > 0)
             {
                 LightAmount++;
-                TourchAmount++;
+                TourchAmount--;
 
                 for (int i = 0; i < GUILight.Length; i++)
                 {
@@ -741,15 +738,7 @@ public void SetLeftRightFreeControls(int number)
             }
         }
 
-        // Menu visibility below overwrites GameState every frame, so the value set here never
-        // reaches the timeScale check.
-        if (IntermissonLevel == true)
-        {
-            GameState = 0;
-        }
-        
-
-        // The menu toggle alone decides pause: open sets timeScale to 0, closed sets it to 1.
+        // The menu toggle decides pause: open sets timeScale to 0, closed sets it to 1.
         if (MenuToggle.isOn)
         {
             GuiVisibilityStatus = true;
@@ -766,6 +755,12 @@ public void SetLeftRightFreeControls(int number)
         else
         {
             GameState = 1;
+        }
+
+        // An intermission level always runs with time stopped, whatever the menu toggle says.
+        if (IntermissonLevel == true)
+        {
+            GameState = 0;
         }
 
         if (GameState == 0)

@@ -100,9 +100,9 @@ public class MenuActions : MonoBehaviour {
 						item.GetComponent<Collider2D>().enabled = true;
 						item.GetComponent<Renderer>().enabled = true;
 					}
-					MenuRootObj.GetComponent<MenuActions>().CurrentOption = MenuOptionType.Root;
 				}
 			}
+			MenuRootObj.GetComponent<MenuActions>().CurrentOption = MenuOptionType.Root;
 			break;
 		case MenuOptionType.Game :
 			foreach(GameObject item in MenuList){
@@ -148,6 +148,7 @@ public class MenuActions : MonoBehaviour {
 			MenuRootObj.GetComponent<MenuActions>().GuiVisibilityStatus = !MenuRootObj.GetComponent<MenuActions>().GuiVisibilityStatus;
 			break;
 		case MenuOptionType.Back :
+			MenuRootObj.GetComponent<MenuActions>().ChangeStatus(MenuOption);
 			MenuRootObj.GetComponent<MenuActions>().CurrentOption = MenuOptionType.Root;
 			// Leaving through Back also closes the options overlay if the root records it as open.
 			if(MenuRootObj.GetComponent<MenuActions>().GuiVisibilityStatus){
