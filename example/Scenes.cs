@@ -252,9 +252,11 @@ public static class Scenes
 		Meter("LightMeter", percent, logic.TourchSprites).LIGHT_Bar = true;
 
 		ObjectComponent food = Make("Food", "Food").AddComponent<ObjectComponent>();
+		food.gameObject.AddComponent<Collider>();
 		food.FoodPices = 1;
 		food.Sound = Clip("Sounds/click");
 		ObjectComponent tourch = Make("Tourch", "Tourch").AddComponent<ObjectComponent>();
+		tourch.gameObject.AddComponent<Collider>();
 		tourch.TourchNumber = 1;
 		tourch.Sound = food.Sound;
 		tourch.IsRotating = true;

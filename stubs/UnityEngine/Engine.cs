@@ -13,6 +13,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
+		static readonly Dictionary<Tuple<Type, string, int, bool>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int, bool>, MethodInfo>();
 		internal static bool building;
 		internal static string requestedLevel;
 		public static bool Quitting { get; internal set; }
@@ -141,6 +142,14 @@ namespace UnityEngine
 
 		/// Finds a method by name and number of parameters, declared on the type or a base type.
 		public static MethodInfo Find(Type type, string name, int count, bool publicOnly)
+		{
+			Tuple<Type, string, int, bool> key = Tuple.Create(type, name, count, publicOnly);
+			MethodInfo found;
+			if (!methods.TryGetValue(key, out found)) methods[key] = found = Search(type, name, count, publicOnly);
+			return found;
+		}
+
+		static MethodInfo Search(Type type, string name, int count, bool publicOnly)
 		{
 			BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
 			if (!publicOnly) flags |= BindingFlags.NonPublic;
