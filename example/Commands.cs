@@ -14,8 +14,9 @@ public static class Commands
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
-		GameObject target = w.Length > 1 && w[0] != "wait" && w[0] != "press" && w[0] != "mouse" ? Find(w[1]) : null;
-		if (w.Length > 1 && target == null && w[0] != "wait" && w[0] != "press" && w[0] != "mouse")
+		bool named = w.Length > 1 && w[0] != "wait" && w[0] != "press" && w[0] != "mouse";
+		GameObject target = named ? Find(w[1]) : null;
+		if (named && target == null)
 		{
 			Console.WriteLine("no object " + w[1]);
 			return;
