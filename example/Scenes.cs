@@ -203,7 +203,8 @@ public static class Scenes
 		gui.GuiDeathScreen = Screen("DeathScreen", guiRoot, "TryAgain");
 		gui.GuiSummaryScreen = Screen("SummaryScreen", guiRoot, "Continue");
 		gui.GuiYesNoScreen = Screen("YesNoScreen", guiRoot, "QuitYes", "QuitNo");
-		Screen("Hud", guiRoot, "Back").AddComponent<AudioSource>();
+		GameObject hud = Screen("Hud", guiRoot, "Back");
+		hud.AddComponent<AudioSource>();
 		GameObject summary = gui.GuiSummaryScreen;
 		gui.GoldMedal = Make("GoldMedal", "Untagged", summary);
 		gui.SilverMedal = Make("SilverMedal", "Untagged", summary);
@@ -224,7 +225,6 @@ public static class Scenes
 		gui.TimeValueObject = display.gameObject;
 
 		GameLogic logic = Logic();
-		GameObject hud = Find("Hud");
 		logic.GUIHealth = new[] { Add<Image>("LifeImage", hud) };
 		logic.GUILight = new[] { Add<Image>("LightImage", hud) };
 		logic.GUIFoodAmount = new[] { Add<Image>("FoodImage", hud) };
@@ -288,6 +288,4 @@ public static class Scenes
 		credits.Object = text;
 		credits.speed = 300;
 	}
-
-	static GameObject Find(string name) { return Commands.Find(name); }
 }

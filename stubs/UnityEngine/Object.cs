@@ -62,7 +62,7 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				Component clone = (Component)c.MemberwiseClone();
 				clone.gameObject = copy;
-				copy.Attach(clone, false);
+				copy.Attach(clone);
 			}
 			return copy;
 		}
@@ -103,11 +103,11 @@ namespace UnityEngine
 			T c = new T();
 			c.gameObject = this;
 			Serializer.FillEmpty(c);
-			Attach(c, true);
+			Attach(c);
 			return c;
 		}
 
-		internal void Attach(Component c, bool fresh)
+		internal void Attach(Component c)
 		{
 			components.Add(c);
 			MonoBehaviour b = c as MonoBehaviour;
