@@ -28,7 +28,7 @@ public static class Commands
 			for (int i = (int)Math.Round(float.Parse(w[1], Invariant) / Engine.FrameTime); i > 0 && !Engine.Quitting; i--)
 				Engine.Frame();
 			break;
-		case "click": Engine.Frame(() => Engine.Send(target, "OnMouseDown")); break;
+		case "click": Engine.Frame(() => { if (target.GetComponent<Collider2D>() == null || target.GetComponent<Collider2D>().enabled) Engine.Send(target, "OnMouseDown"); }); break;
 		case "touch": Input.AddTouch(target.transform.position); Engine.Frame(); break;
 		case "press": Input.PressButton(w[1]); Engine.Frame(); break;
 		case "mouse": Input.PressMouse(new Vector2(float.Parse(w[1], Invariant), float.Parse(w[2], Invariant))); Engine.Frame(); break;
@@ -58,7 +58,8 @@ public static class Commands
 		Engine.Frame(() => { if (player != null && target.activeInHierarchy) Engine.Send(player, message, arg); });
 	}
 
-	/// A UI event: a public method of the first of the object's components that has one taking these arguments.
+	/// A UI event: a public method, static or not, of the first of the object's components that has one
+	/// taking these arguments; what it returns is written out.
 	static void Call(GameObject target, string method, string[] args)
 	{
 		foreach (Component c in target.GetComponents<Component>())
@@ -69,7 +70,8 @@ public static class Commands
 			object[] values = new object[args.Length];
 			for (int i = 0; i < args.Length; i++)
 				values[i] = ps[i].ParameterType.IsEnum ? Enum.Parse(ps[i].ParameterType, args[i]) : Convert.ChangeType(args[i], ps[i].ParameterType, Invariant);
-			m.Invoke(c, values);
+			object result = m.Invoke(c, values);
+			if (m.ReturnType != typeof(void)) Console.WriteLine(method + " = " + Format(result));
 			return;
 		}
 		Console.WriteLine("no " + method + " on " + target.name);

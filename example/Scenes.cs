@@ -40,7 +40,7 @@ public static class Scenes
 
 	static GameObject MainCamera()
 	{
-		GameObject camera = Make("Main Camera", "MainCamera");
+		GameObject camera = Make("MainCamera", "MainCamera");
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>().volume = 0.8f;
 		return camera;
@@ -75,6 +75,9 @@ public static class Scenes
 		logic.GUIMusicLevel = Add<Slider>("MusicSlider");
 		logic.GUISoundLevel = Add<Slider>("SoundSlider");
 		logic.GUIIsMute = Add<Toggle>("MuteToggle");
+		logic.GUIMusicLevel.onValueChanged += logic.SetMusicLevel;
+		logic.GUISoundLevel.onValueChanged += logic.SetAmbientLevel;
+		logic.GUIIsMute.onValueChanged += logic.SetMuteValue;
 		GameObject joystick = Make("Joystick", "joysticks");
 		joystick.AddComponent<Joystick>();
 
@@ -84,6 +87,7 @@ public static class Scenes
 		guiRoot.AddComponent<GuiFunctionScript>().GuiOptionsRootElement = panel;
 		OptionsControllers options = panel.AddComponent<OptionsControllers>();
 		options.Controller = joystick;
+		options.GameLogicObject = logic.gameObject;
 		options.ActiveTab = "Tab01";
 		options.Tab = new GameObject[3];
 		for (int i = 0; i < 3; i++)
@@ -283,6 +287,7 @@ public static class Scenes
 
 	static void Credits()
 	{
+		Music();
 		GameObject text = Make("CreditsText", "Untagged", null, 960, -100);
 		CreditsAnimation credits = text.AddComponent<CreditsAnimation>();
 		credits.Object = text;

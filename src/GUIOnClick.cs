@@ -12,7 +12,7 @@ public class GUIOnClick : MonoBehaviour {
 	}
 
 	void Update () {
-		if(Input.GetButtonDown("Fire1")){
+		if(!isFood && !isLight && Input.GetButtonDown("Fire1")){
 			// Buttons eat only at life 0.9 or below; object clicks have no such limit.
 			if(GameLogic.FoodAmount > 0 && GameLogic.LifeAmount <= .9f){
 				GameLogic.LifeAmount += LifeToAddByEating;
@@ -27,7 +27,7 @@ public class GUIOnClick : MonoBehaviour {
 			 GameLogic.LifeAmount = 1.0f;	
 			}
 		}
-		if(Input.GetButtonDown("Fire2")){
+		if(!isFood && !isLight && Input.GetButtonDown("Fire2")){
 			if(GameLogic.TourchAmount > 0 && GameLogic.LightAmount <= .9f){
 				GameLogic.LightAmount += LightToAddByClick;
 				GameLogic.TourchAmount--;

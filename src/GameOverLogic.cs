@@ -73,9 +73,10 @@ public class GameOverLogic : MonoBehaviour {
                 CameraObject.GetComponent<AudioSource>().PlayOneShot(Sound);
             }
             // Toggles the pause menu. GameLogic.Update derives GameState from MenuToggle every
-            // frame, so the GameState written here lasts only until that frame.
+            // frame, so the toggle is set to match as well.
             GuiRoot.GetComponent<GuiFunctionScript>().ShowMenu(!GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus);
             GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus = !GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus;
+            GameLogicObject.GetComponent<GameLogic>().MenuToggle.isOn = GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus;
 
             if (GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus == true)
             {
@@ -153,6 +154,7 @@ public class GameOverLogic : MonoBehaviour {
 
             GuiRoot.GetComponent<GuiFunctionScript>().ShowMenu(!GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus);
             GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus = !GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus;
+            GameLogicObject.GetComponent<GameLogic>().MenuToggle.isOn = GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus;
 
             if (GameLogicObject.GetComponent<GameLogic>().GuiVisibilityStatus == true)
             {

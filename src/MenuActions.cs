@@ -83,9 +83,9 @@ public class MenuActions : MonoBehaviour {
 		case MenuOptionType.Back :
 			foreach(GameObject item in MenuList){
 			
-				// Back restores the buttons only when the Game submenu was current. From any other
-				// state this branch changes nothing.
-				if( MenuRootObj.GetComponent<MenuActions>().CurrentOption == MenuOptionType.Game){
+				// Back restores the buttons only when the Game or Credits submenu was current. From any
+				// other state this branch changes nothing.
+				if( MenuRootObj.GetComponent<MenuActions>().CurrentOption == MenuOptionType.Game || MenuRootObj.GetComponent<MenuActions>().CurrentOption == MenuOptionType.Credits){
 					
 					if(item.GetComponent<MenuActions>().MenuOption != MenuOptionType.Continue || item.GetComponent<MenuActions>().MenuOption != MenuOptionType.NewGame){
 						item.GetComponent<Collider2D>().enabled = true;

@@ -135,16 +135,16 @@ public class MusicManager : MonoBehaviour {
 				// ambient and ambientVolume are index-aligned and must stay the same length.
 				if(getInstance().ambient[i]!=null && getInstance().ambient[i].volume - .01 > getInstance().ambientVolume[i] * ambientRate) {
 					if(getInstance().ambient[i]!=null)
-						getInstance().ambient[i].volume -= Time.deltaTime;
+						getInstance().ambient[i].volume -= Time.unscaledDeltaTime;
 					// The player source follows the fades of the first two ambient sources only.
 					if(i <= 1 && getInstance().playerSource != null) {
-						getInstance().playerSource.volume -= Time.deltaTime;
+						getInstance().playerSource.volume -= Time.unscaledDeltaTime;
 					}
 				} else if(getInstance().ambient[i]!=null && getInstance().ambient[i].volume +.01 < getInstance().ambientVolume[i] * ambientRate) {
 					if(getInstance().ambient[i]!=null)
-						getInstance().ambient[i].volume += Time.deltaTime;
+						getInstance().ambient[i].volume += Time.unscaledDeltaTime;
 					if(i <= 1 && getInstance().playerSource != null) {
-						getInstance().playerSource.volume += Time.deltaTime;
+						getInstance().playerSource.volume += Time.unscaledDeltaTime;
 					}
 				} 
 			}
@@ -159,7 +159,7 @@ public class MusicManager : MonoBehaviour {
 		GameObject[] camera = GameObject.FindGameObjectsWithTag ("MainCamera");
 
 		if (GameObject.FindGameObjectWithTag("Player")!=null) {
-			playerSource = GameObject.FindGameObjectWithTag("Player").GetComponent<AudioSource>();
+			getInstance().playerSource = GameObject.FindGameObjectWithTag("Player").GetComponent<AudioSource>();
 		}
 
 		GameObject[] ambientObj = GameObject.FindGameObjectsWithTag("Ambient");

@@ -78,6 +78,13 @@ public class LevelTests : Play
 	[Fact]
 	public void FireButtonsAndClickedObjectsRefillAndClamp()
 	{
+		GameLogic.FoodAmount = GameLogic.TourchAmount = 2;
+		GameLogic.LifeAmount = GameLogic.LightAmount = 0.32f;
+		Run("press Fire1", "press Fire2");
+		Assert.Equal(1, GameLogic.FoodAmount);
+		Assert.Equal(1, GameLogic.TourchAmount);
+		Assert.Equal(0.82f, GameLogic.LifeAmount, 1);
+
 		GameLogic.LifeAmount = GameLogic.LightAmount = 0.8f;
 		Run("press Fire1", "press Fire2");
 		Assert.Equal(1f, GameLogic.LifeAmount);
@@ -102,7 +109,7 @@ public class LevelTests : Play
 		Run("enter Food", "enter Tourch");
 		Assert.Equal(2, GameLogic.FoodAmount);
 		Assert.Equal(2, GameLogic.TourchAmount);
-		Assert.Equal("click", Get<AudioSource>("Main Camera").lastOneShot.name);
+		Assert.Equal("click", Get<AudioSource>("MainCamera").lastOneShot.name);
 		Assert.Null(Find("Food"));
 		Assert.Null(Find("Tourch"));
 	}
@@ -229,14 +236,18 @@ public class LevelTests : Play
 		Run("toggle MenuToggle");
 		Assert.Equal(0, Time.timeScale);
 		Run("toggle MenuToggle", "click Back");
-		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(0, Time.timeScale);
 		Assert.True(Find("PauseMenu").activeSelf);
-		Run("click QuitButton");
+		Run("click Back");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Find("PauseMenu").activeSelf);
+		Run("click Back", "click QuitButton");
 		Assert.True(Find("YesNoScreen").activeSelf);
 		Assert.False(Find("PauseMenu").activeSelf);
 		Run("click QuitNo");
-		Assert.False(Find("YesNoScreen").activeSelf);
-		Run("click QuitButton", "click QuitYes");
+		Assert.False(Find("YesNoScreen").activeSelf || Find("PauseMenu").activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Run("click Back", "click QuitButton", "click QuitYes");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 

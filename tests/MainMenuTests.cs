@@ -38,6 +38,8 @@ public class MainMenuTests : Play
 		Run("click Credits");
 		Assert.True(Shown("Back"));
 		Assert.False(Shown("Options") || Shown("Game"));
+		Run("click Back");
+		Assert.True(Shown("Options") && Shown("Credits") && Shown("Game"));
 	}
 
 	[Fact]
@@ -69,7 +71,7 @@ public class MainMenuTests : Play
 	[Fact]
 	public void SoundSettingsReachTheMusicAndComeBackOnTheNextStart()
 	{
-		Run("call GameLogic SetMusicLevel 0.5", "call GameLogic SetAmbientLevel 0.3", "call GameLogic SetMuteValue true");
+		Run("call GameLogic SetMusicLevel 0.5", "call GameLogic SetAmbientLevel 0.3", "toggle MuteToggle");
 		MusicManager music = MusicManager.getInstance();
 		Assert.Equal(0.5f, music.musicVolume);
 		Assert.Equal(0.3f, music.ambientVolume[0]);
@@ -81,6 +83,8 @@ public class MainMenuTests : Play
 		Assert.Equal(0.5f, Get<Slider>("MusicSlider").value);
 		Assert.Equal(0.3f, Get<Slider>("SoundSlider").value);
 		Assert.True(Get<Toggle>("MuteToggle").isOn);
+		Assert.True(MusicManager.getInstance().music.mute);
+		Assert.Equal(0.3f, MusicManager.getInstance().ambientVolume[0]);
 		Assert.True(Get<Toggle>("RightHand").isOn);
 		Assert.False(Get<Toggle>("LeftHand").isOn);
 	}

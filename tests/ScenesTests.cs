@@ -36,7 +36,7 @@ public class ScenesTests : Play
 	public void IntermissionTouchPlaysOnceAndAClickNeedsTourchRoot()
 	{
 		Engine.Start("int00");
-		AudioSource camera = Get<AudioSource>("Main Camera");
+		AudioSource camera = Get<AudioSource>("MainCamera");
 		Run("wait 0.1", "touch Narration");
 		Assert.True(camera.isPlaying);
 		Assert.Equal("click", camera.clip.name);
@@ -72,17 +72,22 @@ public class ScenesTests : Play
 		Assert.Single(Engine.Objects, o => o.GetComponent<MusicManager>() != null);
 		Assert.Equal("music/main_menu", music.musicName);
 		Assert.InRange(music.music.volume, 0.98f, 1f);
+		Run("wait 1");
+		Assert.Equal(0.8f, Get<AudioSource>("MainCamera").volume, 1);
 
 		Run("touch Continue", "wait 0.02");
 		Assert.Equal("jaskinie_loop", music.music.clip.name);
 		Assert.True(music.music.volume < 0.5f);
 		Run("wait 1.5");
 		Assert.InRange(music.music.volume, 0.98f, 1f);
-		Assert.Equal(0.8f, Get<AudioSource>("Main Camera").volume, 1);
+		Assert.Equal(0.8f, Get<AudioSource>("MainCamera").volume, 1);
 		Assert.Equal(0.5f, Get<AudioSource>("Ambient").volume, 1);
 
 		Run("call GameLogic SetMuteValue true", "wait 0.02");
-		Assert.True(Get<AudioSource>("Ambient").mute && Get<AudioSource>("Main Camera").mute);
+		Assert.True(Get<AudioSource>("Ambient").mute && Get<AudioSource>("MainCamera").mute && Get<AudioSource>("Player").mute);
+
+		Run("call GameLogic LoadLevel NextLevel", "wait 0.02");
+		Assert.Equal("main_menu", music.music.clip.name);
 	}
 
 	[Fact]

@@ -140,7 +140,8 @@ namespace UnityEngine
 			if (m != null) Guard(() => m.Invoke(b, args));
 		}
 
-		/// Finds a method by name and number of parameters, declared on the type or a base type.
+		/// Finds a method by name and number of parameters, declared on the type or a base type:
+		/// a message's, public or not, or else a public one, static ones included, as a UI event calls.
 		public static MethodInfo Find(Type type, string name, int count, bool publicOnly)
 		{
 			Tuple<Type, string, int, bool> key = Tuple.Create(type, name, count, publicOnly);
@@ -152,7 +153,7 @@ namespace UnityEngine
 		static MethodInfo Search(Type type, string name, int count, bool publicOnly)
 		{
 			BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
-			if (!publicOnly) flags |= BindingFlags.NonPublic;
+			flags |= publicOnly ? BindingFlags.Static : BindingFlags.NonPublic;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(flags))
 					if (m.Name == name && m.GetParameters().Length == count) return m;

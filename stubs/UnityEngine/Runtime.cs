@@ -28,10 +28,12 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
 
 		internal static void Advance(float frame)
 		{
+			unscaledDeltaTime = frame;
 			deltaTime = frame * timeScale;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;

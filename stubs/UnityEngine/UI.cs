@@ -1,4 +1,7 @@
-// Stands in for the Unity engine: the UI components the scripts read and set, as plain state.
+// Stands in for the Unity engine: the UI components the scripts read and set, as plain state. A
+// Slider's or Toggle's value set from code raises onValueChanged when it changes, as in Unity.
+using System;
+
 namespace UnityEngine.UI
 {
 	public class Image : Behaviour
@@ -10,11 +13,23 @@ namespace UnityEngine.UI
 
 	public class Slider : Behaviour
 	{
-		public float value;
+		float current;
+		public event Action<float> onValueChanged;
+		public float value
+		{
+			get { return current; }
+			set { if (current == value) return; current = value; if (onValueChanged != null) onValueChanged(value); }
+		}
 	}
 
 	public class Toggle : Behaviour
 	{
-		public bool isOn;
+		bool current;
+		public event Action<bool> onValueChanged;
+		public bool isOn
+		{
+			get { return current; }
+			set { if (current == value) return; current = value; if (onValueChanged != null) onValueChanged(value); }
+		}
 	}
 }
