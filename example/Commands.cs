@@ -28,7 +28,7 @@ public static class Commands
 			for (int i = (int)Math.Round(float.Parse(w[1], Invariant) / Engine.FrameTime); i > 0 && !Engine.Quitting; i--)
 				Engine.Frame();
 			break;
-		case "click": Engine.Frame(() => { if (target.GetComponent<Collider2D>() == null || target.GetComponent<Collider2D>().enabled) Engine.Send(target, "OnMouseDown"); }); break;
+		case "click": Engine.Frame(() => Click(target)); break;
 		case "touch": Input.AddTouch(target.transform.position); Engine.Frame(); break;
 		case "press": Input.PressButton(w[1]); Engine.Frame(); break;
 		case "mouse": Input.PressMouse(new Vector2(float.Parse(w[1], Invariant), float.Parse(w[2], Invariant))); Engine.Frame(); break;
@@ -50,6 +50,13 @@ public static class Commands
 		foreach (GameObject go in Engine.Objects)
 			if (go.name == name) return go;
 		return null;
+	}
+
+	/// Unity sends OnMouseDown through an enabled collider; an object without one takes it as well.
+	static void Click(GameObject target)
+	{
+		Collider2D collider = target.GetComponent<Collider2D>();
+		if (collider == null || collider.enabled) Engine.Send(target, "OnMouseDown");
 	}
 
 	/// The player's collider meets the object's, which must be active to be met.

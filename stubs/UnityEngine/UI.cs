@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: the UI components the scripts read and set, as plain state. A
 // Slider's or Toggle's value set from code raises onValueChanged when it changes, as in Unity.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
@@ -18,7 +19,7 @@ namespace UnityEngine.UI
 		public float value
 		{
 			get { return current; }
-			set { if (current == value) return; current = value; if (onValueChanged != null) onValueChanged(value); }
+			set { ValueChange.Set(ref current, value, onValueChanged); }
 		}
 	}
 
@@ -29,7 +30,18 @@ namespace UnityEngine.UI
 		public bool isOn
 		{
 			get { return current; }
-			set { if (current == value) return; current = value; if (onValueChanged != null) onValueChanged(value); }
+			set { ValueChange.Set(ref current, value, onValueChanged); }
+		}
+	}
+
+	static class ValueChange
+	{
+		/// Stores a control's new value and raises its onValueChanged, only when the value differs.
+		internal static void Set<T>(ref T current, T value, Action<T> onValueChanged)
+		{
+			if (EqualityComparer<T>.Default.Equals(current, value)) return;
+			current = value;
+			if (onValueChanged != null) onValueChanged(value);
 		}
 	}
 }
