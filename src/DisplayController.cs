@@ -71,7 +71,6 @@ public class DisplayController : MonoBehaviour {
 			val02 = Value[0];
 			val_kropek = Value[1];
 			val01 = Value[2];
-			val00 = Value[3];
 		}
 		if (Value.Length == 4)
 		{

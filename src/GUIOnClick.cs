@@ -44,7 +44,7 @@ public class GUIOnClick : MonoBehaviour {
 				// Construct a ray from the current touch coordinates
 				var pos = new Vector3(touch.position.x,touch.position.y,0);
 				
-				Ray ray = Camera.main.ViewportPointToRay(pos);
+				Ray ray = Camera.main.ScreenPointToRay(pos);
 				RaycastHit hit;
 				if (Physics.Raycast(ray, out hit)) {
 				}

@@ -93,8 +93,9 @@ public class GenericMeter : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Awake runs before Start, so the segments do not exist yet here; Awake only caches the
-    /// starting values and background sprites.
+    /// Awake runs before Start, so the segments do not exist yet here; Awake caches the starting
+    /// values and background sprites, and LastHP and LastMP start at 100, as the segments Start
+    /// creates all lit, so the first Update darkens them down to the starting value.
     /// </summary>
     void Awake()
     {
@@ -111,7 +112,7 @@ public class GenericMeter : MonoBehaviour {
             if (HP_Bar == true)
             {
                 HP = LifeAmount;
-                LastHP = HP;
+                LastHP = 100;
                 Intermission = "Life_";
                 HP_CHANGED = true;
 
@@ -121,7 +122,7 @@ public class GenericMeter : MonoBehaviour {
             if (LIGHT_Bar == true)
             {
                 MP = LightAmount;
-                LastMP = MP;
+                LastMP = 100;
                 Intermission = "Light_";
                 MP_CHANGED = true;
                 SpriteTextureNumber = NumberOfTourch;

@@ -35,10 +35,10 @@ public class GuiFunctionScript : MonoBehaviour {
 	
 	}
 	public void HideAllMenus(){
-		ShowMenu(false);
 		ShowDeathScreen(false);
 		ShowSummaryScreen(false);
 		ShowYesNoScreen(false);
+		ShowMenu(false);
 
 	}
 	public void ShowMenu (bool SetTo){
@@ -100,6 +100,7 @@ public class GuiFunctionScript : MonoBehaviour {
 			GoldMedal.SetActive (false);
 			SilverMedal.SetActive(false);
 			BronzeMedal.SetActive(false);
+			NoMedal.SetActive(true);
 			TimeValueObject.GetComponent<DisplayController>().ApplyText(TimeValue);
 		}
 

@@ -57,7 +57,7 @@ public class MainMenuController : MonoBehaviour {
 		}
 		// The Continue entry is drawn and clickable only while GameLogic reports a game to
 		// continue.
-		if(ThisTableName == tables.Continue){
+		if(ThisTableName == tables.Continue && GameManager != null){
 			if(GameManager.GetComponent<GameLogic>().ContinueGame == false){
 				gameObject.GetComponent<Collider2D>().enabled = false;
 				gameObject.GetComponent<Renderer>().enabled = false;

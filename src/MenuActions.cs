@@ -22,9 +22,9 @@ public class MenuActions : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		if(MenuOption == MenuOptionType.Root){
-			// Inspector arrays are usually empty rather than null. Update therefore rescans by tag
-			// for as long as the list stays empty.
-			if(MenuList == null)
+			// Inspector arrays are usually empty rather than null, so an empty list is searched by
+			// tag too; Update rescans for as long as it stays empty.
+			if(MenuList == null || MenuList.Length == 0)
 				MenuList = GameObject.FindGameObjectsWithTag("MenuObject");
 			GuiVisibilityStatus = false;
 		}
@@ -144,7 +144,7 @@ public class MenuActions : MonoBehaviour {
 			break;
 		case MenuOptionType.Options :
 			MenuRootObj.GetComponent<MenuActions>().CurrentOption = MenuOptionType.Options;
-			GUI_RootObject.GetComponent<GuiFunctionScript>().ShowMenu(!GuiVisibilityStatus);
+			GUI_RootObject.GetComponent<GuiFunctionScript>().ShowMenu(!MenuRootObj.GetComponent<MenuActions>().GuiVisibilityStatus);
 			MenuRootObj.GetComponent<MenuActions>().GuiVisibilityStatus = !MenuRootObj.GetComponent<MenuActions>().GuiVisibilityStatus;
 			break;
 		case MenuOptionType.Back :

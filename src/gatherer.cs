@@ -89,9 +89,8 @@ public class gatherer : MonoBehaviour
 		}
 		if (other.tag == "Tourch")
 		{
-			// At the torch cap the pickup refills light to 1 instead of adding torches, so the
-			// count never exceeds the maximum here; below the cap the added number can still
-			// overshoot it.
+			// At the torch cap the pickup refills light to 1 instead of adding torches; below the
+			// cap the added number is cut at the maximum.
 			if (GameLogic.TourchAmount == GameLogic.MaxTourchAmount)
 			{
 				GameLogic.LightAmount = 1;
@@ -99,7 +98,7 @@ public class gatherer : MonoBehaviour
 
             else
             {
-            GameLogic.TourchAmount += other.gameObject.GetComponent<ObjectComponent>().TourchNumber;
+            GameLogic.TourchAmount = Mathf.Min(GameLogic.TourchAmount + other.gameObject.GetComponent<ObjectComponent>().TourchNumber, GameLogic.MaxTourchAmount);
 
             }
 
@@ -120,7 +119,7 @@ public class gatherer : MonoBehaviour
 
             else
             {
-            GameLogic.FoodAmount += other.gameObject.GetComponent<ObjectComponent>().FoodPices;
+            GameLogic.FoodAmount = Mathf.Min(GameLogic.FoodAmount + other.gameObject.GetComponent<ObjectComponent>().FoodPices, GameLogic.MaxFoodAmount);
 
             }
 			CameraObject.GetComponent<AudioSource>().PlayOneShot(other.gameObject.GetComponent<ObjectComponent>().Sound);

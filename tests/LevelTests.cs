@@ -125,6 +125,13 @@ public class LevelTests : Play
 		Assert.Equal(GameLogic.MaxTourchAmount, GameLogic.TourchAmount);
 		Assert.Equal(1f, GameLogic.LifeAmount, 1);
 		Assert.Equal(1f, GameLogic.LightAmount, 1);
+		Engine.Start("mapa_1");
+		Get<ObjectComponent>("Food").FoodPices = GameLogic.MaxFoodAmount;
+		Get<ObjectComponent>("Tourch").TourchNumber = GameLogic.MaxTourchAmount;
+		Run("enter Food", "enter Tourch", "wait 0.1");
+		Assert.Equal(GameLogic.MaxFoodAmount, GameLogic.FoodAmount);
+		Assert.Equal(GameLogic.MaxTourchAmount, GameLogic.TourchAmount);
+		Assert.DoesNotContain("Exception", Log.ToString());
 	}
 
 	[Fact]
@@ -202,8 +209,10 @@ public class LevelTests : Play
 		Assert.Equal("digit_2", Get<Image>("Num02").sprite.name);
 		Assert.Equal("digit_5", Get<Image>("Num00").sprite.name);
 		Assert.Equal("digit_7", Get<Image>("TimeElement").sprite.name);
+		Find("NoMedal").SetActive(false);
 		Run("call GuiRoot ShowSummaryScreen NoMedal 5");
 		Assert.False(Find("SilverMedal").activeSelf);
+		Assert.True(Find("NoMedal").activeSelf);
 	}
 
 	[Fact]
@@ -249,6 +258,9 @@ public class LevelTests : Play
 		Assert.Equal(1, Time.timeScale);
 		Run("click Back", "click QuitButton", "click QuitYes");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Engine.Start("mapa_1");
+		Run("click Back", "click QuitButton", "call GuiRoot HideAllMenus");
+		Assert.False(Find("YesNoScreen").activeSelf || Find("PauseMenu").activeSelf);
 	}
 
 	[Fact]
@@ -266,6 +278,13 @@ public class LevelTests : Play
 		Run("wait 0.1");
 		Assert.Equal("tourch_4", Get<SpriteRenderer>("LightMeterBackground").sprite.name);
 		Assert.Equal(180, Get<GenericMeter>("LightMeter").LightObjList.Count);
+		PlayerPrefs.SetFloat("LifeAmount", 0.4f);
+		PlayerPrefs.SetFloat("LightAmount", 0.4f);
+		Engine.Start("mapa_1");
+		Get<GameLogic>("GameLogic").LifeDecay = Get<GameLogic>("GameLogic").LightDecay = 1000;
+		Run("wait 0.1");
+		Assert.Equal(73, Get<GenericMeter>("LifeMeter").LifeObjList.Count(s => s.activeSelf));
+		Assert.Equal(73, Get<GenericMeter>("LightMeter").LightObjList.Count(s => s.activeSelf));
 	}
 
 	[Fact]

@@ -63,6 +63,7 @@ namespace UnityEngine
 	{
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Log(float f) { return (float)Math.Log(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 
 		/// Eases current toward target as a critically damped spring that settles in about smoothTime.
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)

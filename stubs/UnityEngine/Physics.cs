@@ -46,7 +46,6 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, new Vector3(0, 0, 1)); }
-		public Ray ViewportPointToRay(Vector3 position) { return new Ray(position, new Vector3(0, 0, 1)); }
 	}
 
 	public static class Physics
