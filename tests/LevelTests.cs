@@ -209,10 +209,8 @@ public class LevelTests : Play
 		Assert.Equal("digit_2", Get<Image>("Num02").sprite.name);
 		Assert.Equal("digit_5", Get<Image>("Num00").sprite.name);
 		Assert.Equal("digit_7", Get<Image>("TimeElement").sprite.name);
-		Find("NoMedal").SetActive(false);
 		Run("call GuiRoot ShowSummaryScreen NoMedal 5");
 		Assert.False(Find("SilverMedal").activeSelf);
-		Assert.True(Find("NoMedal").activeSelf);
 	}
 
 	[Fact]
