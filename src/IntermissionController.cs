@@ -65,13 +65,13 @@ public class IntermissionController : MonoBehaviour {
 					Debug.LogError("jestes palcem na objekcie: "+name);
 					
 					// if already playing
-					if (CameraObject.GetComponent<AudioSource>().GetComponent<AudioSource>().isPlaying) {
+					if (CameraObject.GetComponent<AudioSource>().isPlaying) {
 						// Stopping first makes the new clip start from its beginning.
-						CameraObject.GetComponent<AudioSource>().GetComponent<AudioSource>().Stop();
+						CameraObject.GetComponent<AudioSource>().Stop();
 					}
 					
-					CameraObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip = PlayClip;
-					CameraObject.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+					CameraObject.GetComponent<AudioSource>().clip = PlayClip;
+					CameraObject.GetComponent<AudioSource>().Play();
 					ItsActive = true;
 				}
 			}

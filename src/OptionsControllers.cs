@@ -195,9 +195,9 @@ public class OptionsControllers : MonoBehaviour {
 				// GameLogic. Integer division makes the height 576/5 = 115 when const_width is
 				// 576.
 				GameLogicObject.GetComponent<GameLogic>().MusicLevel =
-					GUI.HorizontalScrollbar (new Rect (const_width+(const_width/4.45f), Screen.height/1.52f, const_width/1.288f, const_width/5),  GameLogicObject.GetComponent<GameLogic>().MusicLevel , (float)Music_level_size, 0.0f, 2.0f);
+					GUI.HorizontalScrollbar (new Rect (const_width+(const_width/4.45f), Screen.height/1.52f, const_width/1.288f, const_width/5),  GameLogicObject.GetComponent<GameLogic>().MusicLevel , Music_level_size, 0.0f, 2.0f);
 				GameLogicObject.GetComponent<GameLogic>().AmbientLevel =
-					GUI.HorizontalScrollbar (new Rect ( const_width+(const_width/4.45f), Screen.height/2.05f, const_width/1.288f, const_width/5),  GameLogicObject.GetComponent<GameLogic>().AmbientLevel , (float)Sound_level_size, 0.0f, 2.0f);
+					GUI.HorizontalScrollbar (new Rect ( const_width+(const_width/4.45f), Screen.height/2.05f, const_width/1.288f, const_width/5),  GameLogicObject.GetComponent<GameLogic>().AmbientLevel , Sound_level_size, 0.0f, 2.0f);
 				
 				GameLogicObject.GetComponent<GameLogic>().IsMuted =
 					
