@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class CreditsAnimation : MonoBehaviour {
     public GameObject Object;
-    Vector3 tmp_pos;
+    Vector3 targetPos;
 	public float speed = 1.0f;
     public Vector3 stopPos = new Vector3(0,2700,0);
     void Start () {
@@ -11,7 +11,7 @@ public class CreditsAnimation : MonoBehaviour {
 		// the scroll.
 		Time.timeScale = 1;
         // Target is the start raised by stopPos.y; start y -100 stops at 2600.
-        tmp_pos = new Vector3(	Object.transform.position.x,
+        targetPos = new Vector3(	Object.transform.position.x,
 		                      	Object.transform.position.y + stopPos.y,
 		                      	Object.transform.position.z );
 	}
@@ -22,10 +22,10 @@ public class CreditsAnimation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		var step = speed * Time.deltaTime; 
-		if(Object.transform.position.y <= tmp_pos.y){
-			print("Object.transform.position.y <= tmp_pos.y = "+Object.transform.position.y+" <="+tmp_pos.y);
+		if(Object.transform.position.y <= targetPos.y){
+			print("Object.transform.position.y <= targetPos.y = "+Object.transform.position.y+" <="+targetPos.y);
 		}
         Object.transform.position = Vector3.MoveTowards (Object.transform.position, 
-			tmp_pos, step);
+			targetPos, step);
 	}
 }

@@ -40,9 +40,9 @@ public class DisplayController : MonoBehaviour {
 	/// <summary>
 	/// SpriteObject needs at least eleven sprites: 0 to 9 for digits and 10 for dwukropek.
 	/// </summary>
-	private void ApplySprite (GameObject SpriteName, int ValueInChar)
+	private void ApplySprite (GameObject DigitObject, int SpriteIndex)
 	{
-		SpriteName.GetComponent<Image> ().sprite = SpriteObject [ValueInChar];
+		DigitObject.GetComponent<Image> ().sprite = SpriteObject [SpriteIndex];
 		
 	}
 	
@@ -95,10 +95,10 @@ public class DisplayController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// InputString is in seconds, must not be negative, and needs minutes below 100 to keep every
+	/// TimeValue is in seconds, must not be negative, and needs minutes below 100 to keep every
 	/// index a digit. For example, 125.37 gives 0,2 : 0,5 and tenths 3.
 	/// </summary>
-	public void ApplyText(float InputString)
+	public void ApplyText(float TimeValue)
 	{
 		Num00.SetActive(true);
 		Num01.SetActive(true);
@@ -108,8 +108,8 @@ public class DisplayController : MonoBehaviour {
 		TimeElement.SetActive(true);
 		TimeElemKrop.SetActive(true);
 	
-		int minute = Mathf.FloorToInt (InputString/60f); 
-		int second = Mathf.FloorToInt (InputString - minute * 60); 
+		int minute = Mathf.FloorToInt (TimeValue/60f); 
+		int second = Mathf.FloorToInt (TimeValue - minute * 60); 
 		
 		int minute_10 = Mathf.FloorToInt (minute / 10); 
 		int minute_01 = Mathf.FloorToInt (minute - minute_10 * 10);
@@ -117,7 +117,7 @@ public class DisplayController : MonoBehaviour {
 		int second_10 = Mathf.FloorToInt (second / 10); 
 		int second_01 = Mathf.FloorToInt (second - second_10 * 10); 	
 		
-		int tenths = Mathf.FloorToInt((InputString*10f) - Mathf.FloorToInt(InputString)*10);
+		int tenths = Mathf.FloorToInt((TimeValue*10f) - Mathf.FloorToInt(TimeValue)*10);
 		
 		
 		Debug.Log (minute +":"+ second + "podzial:"

@@ -360,15 +360,14 @@ public void SetLeftRightFreeControls(int number)
   /// </summary>
   public  void LoadConfig( bool loadit)
     {
-        // Despite its name, this is true when at least one stored hand key was found.
-        bool itIsFirstConfigLoad = false;
+        bool handKeyFound = false;
         Debug.Log("LoadConfig");
         if (PlayerPrefs.HasKey("IsJoysticOnLeft"))
         {
 
 
             IsJoysticOnLeft = Convert.ToBoolean(PlayerPrefs.GetInt("IsJoysticOnLeft"));
-            itIsFirstConfigLoad = true;
+            handKeyFound = true;
         }
 
         if (PlayerPrefs.HasKey("IsJoysticOnRight"))
@@ -376,19 +375,19 @@ public void SetLeftRightFreeControls(int number)
 
 
             IsJoystickOnRight = Convert.ToBoolean(PlayerPrefs.GetInt("IsJoysticOnRight"));
-            itIsFirstConfigLoad = true;
+            handKeyFound = true;
         }
 
         if (PlayerPrefs.HasKey("IsJoystickFree"))
         {
             IsJoystickFree = Convert.ToBoolean(PlayerPrefs.GetInt("IsJoystickFree"));
-            itIsFirstConfigLoad = true;
+            handKeyFound = true;
         }
 
 
 
        // With nothing stored, the joystick defaults to the left hand.
-       if (itIsFirstConfigLoad == false)
+       if (handKeyFound == false)
         {
 
             IsJoysticOnLeft = true;
