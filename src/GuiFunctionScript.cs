@@ -17,7 +17,7 @@ public class GuiFunctionScript : MonoBehaviour {
 
 	public GameObject TimeValueObject;
 
-	string TempTimeValue;
+	string TimeText;
 	// Use this for initialization
 	void Start () {
 		GuiOptionsRootElement.SetActive(false);
@@ -53,26 +53,26 @@ public class GuiFunctionScript : MonoBehaviour {
 
 	public void ShowSummaryScreen (string SetTo, float TimeValue){
 		// Splits seconds into minutes and two second digits. For example, 125.7 s gives min 2,
-		// secD 0 and secJ 5, so the text is "2:05".
+		// secTens 0 and secUnits 5, so the text is "2:05".
 		var min = Mathf.FloorToInt(TimeValue / 60);
 		var sec = Mathf.FloorToInt(TimeValue -(min*60));
-		var secD = Mathf.FloorToInt(sec /10);
-		var secJ = Mathf.FloorToInt(sec - (secD * 10));
-		Debug.Log ("temp min : " + min + " sec dziesaiatki :" + secD + " sec jednoski: " + secJ);
+		var secTens = Mathf.FloorToInt(sec /10);
+		var secUnits = Mathf.FloorToInt(sec - (secTens * 10));
+		Debug.Log ("temp min : " + min + " sec dziesaiatki :" + secTens + " sec jednoski: " + secUnits);
 		
 
 		// Under one minute only whole seconds are kept, so 42.9 becomes "42".
 		if (min >= 1) {
-			TempTimeValue = min.ToString() + ":" + secD.ToString() + secJ.ToString();
+			TimeText = min.ToString() + ":" + secTens.ToString() + secUnits.ToString();
 			// At 100 minutes or more the text is fixed at "99:99".
 			if( min > 99){
-				TempTimeValue = "99:99";
+				TimeText = "99:99";
 			}
 		
 		} else
-			TempTimeValue = Mathf.FloorToInt(TimeValue).ToString();
+			TimeText = Mathf.FloorToInt(TimeValue).ToString();
 
-		Debug.Log ("hmm sprawdzmy to.. " + TempTimeValue);
+		Debug.Log ("hmm sprawdzmy to.. " + TimeText);
 
 		GuiSummaryScreen.SetActive (true);
 		// Medal names are matched exactly and are case-sensitive. Any other string shows the
