@@ -214,6 +214,7 @@ public static class Scenes
 		gui.SilverMedal = Make("SilverMedal", "Untagged", summary);
 		gui.BronzeMedal = Make("BronzeMedal", "Untagged", summary);
 		gui.NoMedal = Make("NoMedal", "Untagged", summary);
+		gui.NoMedal.SetActive(false);
 		DisplayController display = Add<DisplayController>("TimeValue", summary);
 		display.SpriteObject = Sprites("digit", 11);
 		Image[] digits = new Image[7];

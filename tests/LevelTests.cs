@@ -205,12 +205,13 @@ public class LevelTests : Play
 	{
 		Run("call GuiRoot ShowSummaryScreen Silver 125.7");
 		Assert.True(Find("SilverMedal").activeSelf);
-		Assert.False(Find("GoldMedal").activeSelf || Find("BronzeMedal").activeSelf);
+		Assert.False(Find("GoldMedal").activeSelf || Find("BronzeMedal").activeSelf || Find("NoMedal").activeSelf);
 		Assert.Equal("digit_2", Get<Image>("Num02").sprite.name);
 		Assert.Equal("digit_5", Get<Image>("Num00").sprite.name);
 		Assert.Equal("digit_7", Get<Image>("TimeElement").sprite.name);
 		Run("call GuiRoot ShowSummaryScreen NoMedal 5");
-		Assert.False(Find("SilverMedal").activeSelf);
+		Assert.True(Find("NoMedal").activeSelf);
+		Assert.False(Find("GoldMedal").activeSelf || Find("SilverMedal").activeSelf || Find("BronzeMedal").activeSelf);
 	}
 
 	[Fact]
